@@ -23,8 +23,8 @@ namespace DrawMethod_ZSD_Y_NDK
                
                 // Each width is divided by sin(a) to give its run along the skewed axis; a = 90°
                 // leaves widths unchanged, and a = 0 divides by zero.
-                double FirstHeight = DKW1 / Math.Sin(A), SecondHeight = DKW2 / Math.Sin(A), ThreeHieght = DKW3 / Math.Sin(A),
-                        SecondThreeHeight = SecondHeight + ThreeHieght;
+                double FirstHeight = DKW1 / Math.Sin(A), SecondHeight = DKW2 / Math.Sin(A), ThirdHeight = DKW3 / Math.Sin(A),
+                        SecondThirdHeight = SecondHeight + ThirdHeight;
                 // The left and right outlines sit at ±DKL/2 and are shifted forward and back by
                 // half of DKL·cot(a), so the solid is sheared by the skew angle; at a = 90° the
                 // shift is zero.
@@ -40,22 +40,22 @@ namespace DrawMethod_ZSD_Y_NDK
                 //方位角
                 double AngleFromNorth =   d["北偏角"]+A- Math.PI/2  ;
                 //底2板  
-                var leftFrist = new Point(-Length + StillState_A_LF + FirstHeight, 0.5 * DKL, DKH / Math.Cos(P) - (StillState_A_LF - Length + FirstHeight - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
+                var leftFirst = new Point(-Length + StillState_A_LF + FirstHeight, 0.5 * DKL, DKH / Math.Cos(P) - (StillState_A_LF - Length + FirstHeight - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
                 // The z values subtract the run times tan(P), so the outline follows the slope;
                 // DKH/cos(P) keeps the vertical height DKH when measured along the slope.
-                var leftSencond = new Point(-Length + StillState_A_LF + SecondThreeHeight, 0.5 * DKL,  - (StillState_A_LF - Length + SecondThreeHeight - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
-                var leftThree = new Point(-Length + StillState_A_LF , 0.5 * DKL, -(StillState_A_LF - Length  - Final_LF + rate_doublefold_LF) * Math.Tan(P));//起始
-                var leftFour = new Point(-Length + StillState_A_LF , 0.5 * DKL,  DKH / Math.Cos(P) - (StillState_A_LF - Length  - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
-                var leftPoints = new Point[] { leftFrist, leftSencond, leftThree, leftFour };
+                var leftSecond = new Point(-Length + StillState_A_LF + SecondThirdHeight, 0.5 * DKL,  - (StillState_A_LF - Length + SecondThirdHeight - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
+                var leftThird = new Point(-Length + StillState_A_LF , 0.5 * DKL, -(StillState_A_LF - Length  - Final_LF + rate_doublefold_LF) * Math.Tan(P));//起始
+                var leftFourth = new Point(-Length + StillState_A_LF , 0.5 * DKL,  DKH / Math.Cos(P) - (StillState_A_LF - Length  - Final_LF + rate_doublefold_LF) * Math.Tan(P));//中标
+                var leftPoints = new Point[] { leftFirst, leftSecond, leftThird, leftFourth };
                 // Points are passed by reference to the first array element, so the four points
                 // must stay in one contiguous array.
                 var pLeft = CCreateObject.CreatePline(ref leftPoints[0], leftPoints.Length, true);
                 //底3板
-                var rightFrist = new Point(-Length + StillState_A_R + FirstHeight, -0.5 * DKL,  DKH / Math.Cos(P) - (StillState_A_R - Length  + FirstHeight - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
-                var rightSencond = new Point(-Length + StillState_A_R  + SecondThreeHeight, -0.5 * DKL , -(StillState_A_R - Length  + SecondThreeHeight - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
-                var rightThree = new Point(-Length + StillState_A_R , -0.5 * DKL , -(StillState_A_R - Length  - Final_R + rate_doublefold_LF) * Math.Tan(P));//起始
-                var rightFour = new Point(-Length + StillState_A_R, -0.5 * DKL ,  DKH / Math.Cos(P) - (StillState_A_R - Length - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
-                var rightPoints = new Point[] { rightFrist, rightSencond, rightThree, rightFour };
+                var rightFirst = new Point(-Length + StillState_A_R + FirstHeight, -0.5 * DKL,  DKH / Math.Cos(P) - (StillState_A_R - Length  + FirstHeight - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
+                var rightSecond = new Point(-Length + StillState_A_R  + SecondThirdHeight, -0.5 * DKL , -(StillState_A_R - Length  + SecondThirdHeight - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
+                var rightThird = new Point(-Length + StillState_A_R , -0.5 * DKL , -(StillState_A_R - Length  - Final_R + rate_doublefold_LF) * Math.Tan(P));//起始
+                var rightFourth = new Point(-Length + StillState_A_R, -0.5 * DKL ,  DKH / Math.Cos(P) - (StillState_A_R - Length - Final_R + rate_doublefold_LF) * Math.Tan(P));//中标
+                var rightPoints = new Point[] { rightFirst, rightSecond, rightThird, rightFourth };
                 var pRight = CCreateObject.CreatePline(ref rightPoints[0], rightPoints.Length, true);
                 ulong[] ids ={ pLeft , pRight };
                         
