@@ -35,8 +35,6 @@ namespace DrawMethod_ZSD_Y_NDK
                 double Final_LF = Rasduse_W_R + DKL * Math.Tan(Math.PI / 2 - A) * 0.5;
                 double Final_R = Rasduse_W_R - DKL * Math.Tan(Math.PI / 2 - A) * 0.5;
 
-                //球标高
-                double centerheight_X = d["x"], centerheight_Y = d["y"], centerheight_Z = d["z"];
                 //方位角
                 double AngleFromNorth =   d["北偏角"]+A- Math.PI/2  ;
                 //底2板  
@@ -68,7 +66,7 @@ namespace DrawMethod_ZSD_Y_NDK
                     CCreateObject.ObjectTransform_Z(id, AngleFromNorth);
                     // Rotation happens before the move, so the turn is about the origin and not
                     // about the final position.
-                    CCreateObject.ObjectMove(id, new Point(0,0,0),new Point(centerheight_X, centerheight_Y, centerheight_Z));
+                    CCreateObject.ObjectMove(id, new Point(0,0,0),new Point(d["x"], d["y"], d["z"]));
 
                     //添加扩展数据，绘图方法名和所有传来的参数
                     foreach (var kv in s)
